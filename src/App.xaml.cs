@@ -1,0 +1,64 @@
+using System;
+using System.Windows;
+using System.Windows.Browser;
+
+namespace RadTreeListViewDragAndDropSample
+{
+    public partial class App : Application
+    {
+        public App()
+        {
+            // Handlers are attached before InitializeComponent so none of the application events
+            // are missed.
+            this.Startup += this.Application_Startup;
+            this.Exit += this.Application_Exit;
+            this.UnhandledException += this.Application_UnhandledException;
+            this.InitializeComponent();
+        }
+
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            this.RootVisual = new MainPage();
+        }
+
+        private void Application_Exit(object sender, EventArgs e)
+        {
+        }
+
+        private void Application_UnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
+        {
+            // If the app is running outside of the debugger then report the exception using
+            // the browser's exception mechanism. On IE this will display it a yellow alert 
+            // icon in the status bar and Firefox will display a script error.
+            if (!System.Diagnostics.Debugger.IsAttached)
+            {
+                // NOTE: This will allow the application to continue running after an exception has been thrown
+                // but not handled. 
+                // For production applications this error handling should be replaced with something that will 
+                // report the error to the website and stop the application.
+                e.Handled = true;
+                // BeginInvoke defers the browser report until after this handler returns, on the
+                // UI thread.
+                Deployment.Current.Dispatcher.BeginInvoke(delegate { this.ReportErrorToDOM(e); });
+            }
+        }
+
+        private void ReportErrorToDOM(ApplicationUnhandledExceptionEventArgs e)
+        {
+            try
+            {
+                string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
+                // Double quotes become single quotes and CRLF becomes a literal \n, so the message
+                // stays inside the double-quoted JavaScript string built below.
+                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+
+                // Eval throws the error in the page's script context, which is how the browser
+                // gets to show it.
+                HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
