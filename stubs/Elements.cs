@@ -45,7 +45,7 @@ namespace System.Windows
     }
 
     /// <summary>
-    /// An element with a name, a parent and a data context inherited from the parent unless set.
+    /// An element with a parent, a data context inherited from it unless set, and named elements.
     /// </summary>
     public class FrameworkElement : UIElement
     {
