@@ -1,4 +1,5 @@
 // Stand-in for the Silverlight browser plug-in.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
@@ -27,7 +28,7 @@ namespace System.Windows
         public static TreeListViewRow Row(Application application, string text)
         {
             RadTreeListView tree = Tree(application);
-            return tree.Rows.FirstOrDefault(row => Cells(tree, row)[0] == text);
+            return tree.Rows.FirstOrDefault(row => Cells(tree, row).First() == text);
         }
 
         public static string Show(Application application)
@@ -69,9 +70,9 @@ namespace System.Windows
             return application.Elements.OfType<RadTreeListView>().First();
         }
 
-        private static string[] Cells(RadTreeListView tree, TreeListViewRow row)
+        private static IEnumerable<string> Cells(RadTreeListView tree, TreeListViewRow row)
         {
-            return tree.Columns.Select(column => Convert.ToString(column.DataMemberBinding.Evaluate(row.DataContext))).ToArray();
+            return tree.Columns.Select(column => Convert.ToString(column.DataMemberBinding.Evaluate(row.DataContext)));
         }
     }
 }
